@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Back : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+	void OnMouseDown ()
+	{
+		// Loads the scene at build index 0 when this object is clicked.
+		Application.LoadLevel (0);
+	}
+}
