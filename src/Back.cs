@@ -16,7 +16,9 @@ public class Back : MonoBehaviour
 
 	void OnMouseDown ()
 	{
-		// Loads the scene at build index 0 when this object is clicked.
+		// Loads the scene at build index 0 when this object is clicked; static state is cleared first, as
+		// Player.Restart does, so the left round does not carry into the next.
+		PermanentVar.Reset ();
 		Application.LoadLevel (0);
 	}
 }

@@ -80,7 +80,7 @@ public class Tile : MonoBehaviour {
 			
 			int nbCataclysmToPlay = 1;
 			
-			// Each table line holds level;min;max;maxBaby;?;type;weight;type;weight... and is
+			// Each table line holds level;min;max;maxBaby;type;weight;type;weight... and is
 			// picked where the level equals DangerosityLevel + 1.
 			string[] textData = BddIa.text.Split(new char[] { '\n' });
 			
