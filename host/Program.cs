@@ -28,35 +28,40 @@ static class Program
 		{
 			string[] words = line.Trim().Split(' ', 2);
 			string arg = words.Length > 1 ? words[1].Trim() : "";
-			GameObject target = GameObject.Find(arg);
-			if (words[0] == "click" && target != null)
-				Engine.Click(target);
-			else if (words[0] == "key")
-				Engine.PressKey(arg);
-			else if (words[0] == "button")
-				Engine.ClickButton(arg);
-			else if (words[0] == "wait" && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+			switch (words[0])
 			{
+			case "click":
+				GameObject target = GameObject.Find(arg);
+				if (target == null)
+					Console.WriteLine("No active object named " + arg);
+				else
+				{
+					Engine.Click(target);
+					Frame();
+				}
+				break;
+			case "key":
+				Engine.PressKey(arg);
+				Frame();
+				break;
+			case "button":
+				Engine.ClickButton(arg);
+				Frame();
+				break;
+			case "wait" when float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
 				for (int frame = (int)Math.Round(seconds / Time.deltaTime); frame > 0; frame--)
 					Frame();
-				continue;
-			}
-			else if (words[0] == "show")
-			{
+				break;
+			case "show":
 				Show();
-				continue;
-			}
-			else if (words[0] == "look")
-			{
+				break;
+			case "look":
 				Look(arg);
-				continue;
+				break;
+			default:
+				Console.WriteLine("Commands: click NAME, key space, button TEXT, wait SECONDS, show, look NAME");
+				break;
 			}
-			else
-			{
-				Console.WriteLine(words[0] == "click" ? "No active object named " + arg : "Commands: click NAME, key space, button TEXT, wait SECONDS, show, look NAME");
-				continue;
-			}
-			Frame();
 		}
 	}
 

@@ -55,7 +55,11 @@ public class GameTests
 
 	static Tile TileAt(int x, int y) => GameObject.Find(x + "x" + y).GetComponent<Tile>();
 
-	static (float, float) At(string name) => (GameObject.Find(name).transform.localPosition.x, GameObject.Find(name).transform.localPosition.y);
+	static (float, float) At(string name)
+	{
+		Vector3 p = GameObject.Find(name).transform.localPosition;
+		return (p.x, p.y);
+	}
 
 	static int Direction(GameObject player) => player.GetComponent<Animator>().integers["Direction"];
 

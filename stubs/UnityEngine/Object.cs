@@ -11,9 +11,11 @@ namespace UnityEngine
 	{
 		public virtual string name { get; set; }
 
+		static GameObject Owner(Object original) => original as GameObject ?? ((Component)original).gameObject;
+
 		public static Object Instantiate(Object original)
 		{
-			Transform from = original is GameObject ? ((GameObject)original).transform : ((Component)original).transform;
+			Transform from = Owner(original).transform;
 			return Instantiate(original, from.localPosition, from.localRotation);
 		}
 
@@ -23,7 +25,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = Owner(original);
 			GameObject copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
 			copy.components.Clear();
 			foreach (Component c in source.components)

@@ -21,6 +21,9 @@ public class iTween : MonoBehaviour
 		return hash;
 	}
 
+	// The Vector3 forms of the tweens: every axis, over the given time.
+	static Hashtable Hash(Vector3 value, float time) => Hash("x", value.x, "y", value.y, "z", value.z, "time", time);
+
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
 		Launch(target, "MoveTo", args);
@@ -28,7 +31,7 @@ public class iTween : MonoBehaviour
 
 	public static void MoveTo(GameObject target, Vector3 position, float time)
 	{
-		MoveTo(target, Hash("x", position.x, "y", position.y, "z", position.z, "time", time));
+		MoveTo(target, Hash(position, time));
 	}
 
 	public static void MoveBy(GameObject target, Hashtable args)
@@ -50,7 +53,7 @@ public class iTween : MonoBehaviour
 
 	public static void RotateAdd(GameObject target, Vector3 amount, float time)
 	{
-		RotateAdd(target, Hash("x", amount.x, "y", amount.y, "z", amount.z, "time", time));
+		RotateAdd(target, Hash(amount, time));
 	}
 
 	/// <summary>Jitters by up to the amounts and ends where it began.</summary>
