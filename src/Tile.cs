@@ -175,15 +175,14 @@ public class Tile : MonoBehaviour {
 				{
 					if(toSpawn.Trim() == "TornadeCataclysm")
 					{
-						// The float Range covers x-2 to x+2, and the int cast drops the fraction,
-						// so the result ends up a little short of x+2.
-						randX = (int)UnityEngine.Random.Range(this.transform.localPosition.x-2,this.transform.localPosition.x+2);
+						// The int Range leaves out its upper bound, so this picks x-2 to x+2.
+						randX = UnityEngine.Random.Range((int)this.transform.localPosition.x-2,(int)this.transform.localPosition.x+3);
 						if(randX < 0 || randX >= PermanentVar.width)
 							randX = -1;
 					}
 					else
 					{
-						randX = (int)UnityEngine.Random.Range(this.transform.localPosition.x-1,this.transform.localPosition.x+1);
+						randX = UnityEngine.Random.Range((int)this.transform.localPosition.x-1,(int)this.transform.localPosition.x+2);
 						if(randX < 0 || randX >= PermanentVar.width)
 							randX = -1;
 					}
@@ -193,13 +192,13 @@ public class Tile : MonoBehaviour {
 				{
 					if(toSpawn.Trim() == "TornadeCataclysm")
 					{
-						randY = (int)UnityEngine.Random.Range(this.transform.localPosition.y-2,this.transform.localPosition.y+2);
+						randY = UnityEngine.Random.Range((int)this.transform.localPosition.y-2,(int)this.transform.localPosition.y+3);
 						if(randY < 0 || randY >= PermanentVar.height)
 							randY = -1;
 					}
 					else
 					{
-						randY = (int)UnityEngine.Random.Range(this.transform.localPosition.y-1,this.transform.localPosition.y+1);
+						randY = UnityEngine.Random.Range((int)this.transform.localPosition.y-1,(int)this.transform.localPosition.y+2);
 						if(randY < 0 || randY >= PermanentVar.height)
 							randY = -1;
 					}

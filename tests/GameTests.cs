@@ -133,6 +133,26 @@ public class GameTests
 		Assert.All(Hazards, h => Assert.IsType<FissureCataclysm>(h));
 		(int, int)[] kept = { (0, 3), (0, 4), (0, 5), (1, 3), (1, 4), (1, 5), (15, 0), (16, 0), (15, 1), (16, 1), (15, 7), (16, 7), (15, 8), (16, 8) };
 		Assert.DoesNotContain(Hazards, h => kept.Contains((h.posX, h.posY)));
+
+		// The first hazard of a placement lands near the tile: within one tile for a fissure, two
+		// for a tornado, on either side.
+		foreach ((string type, int reach) in new[] { ("FissureCataclysm", 1), ("TornadeCataclysm", 2) })
+		{
+			Load("main");
+			Tile tile = TileAt(8, 4);
+			tile.DangerosityLevel = 0;
+			tile.BddIa.text = "1;1;1;1;" + type + ";100";
+			var near = new List<Cataclysm>();
+			for (int i = 0; i < 60; i++)
+			{
+				int count = Hazards.Count;
+				tile.SelectCataclysmToSpawn(1);
+				near.Add(Hazards[count]);
+				PermanentVar.TilesList.ForEach(t => t.GetComponent<Tile>().isFree = true);
+			}
+			Assert.Equal(Enumerable.Range(8 - reach, 2 * reach + 1), near.Select(h => h.posX).Distinct().OrderBy(x => x));
+			Assert.Equal(Enumerable.Range(4 - reach, 2 * reach + 1), near.Select(h => h.posY).Distinct().OrderBy(y => y));
+		}
 	}
 
 	[Fact]
