@@ -69,13 +69,6 @@ public class Tile : MonoBehaviour {
 	/// </summary>
 	public void testFinish() {
 		GameObject player = GameObject.Find("Player");
-		int playerX = (int)player.transform.position.x;
-		int playerY = (int)player.transform.position.y;
-		
-		int moveX;
-		int moveY;
-		int DangerLevel = 0;
-		DangerLevel = DangerosityLevel;
 		
 			
 			int nbCataclysmToPlay = 1;
@@ -89,7 +82,7 @@ public class Tile : MonoBehaviour {
 				string[] colData = textData[j].Split(new char[] { ';'});
 				// Every line, even a trailing blank one, must start with an integer, or int.Parse
 				// throws.
-				if(int.Parse(colData[0].Trim()) == DangerLevel+1)
+				if(int.Parse(colData[0].Trim()) == DangerosityLevel+1)
 				{
 					// Inclusive range, for example 1;3 gives 1, 2 or 3 hazards.
 					nbCataclysmToPlay = UnityEngine.Random.Range(int.Parse(colData[1]), int.Parse(colData[2])+1);
@@ -167,7 +160,7 @@ public class Tile : MonoBehaviour {
 
 			var list = new System.Collections.Generic.List<string>();
 
-			int babyItSelf = 0;
+			int babyTries = 0;
 			while(baby > 0)
 			{
 				int randX = -1;
@@ -218,8 +211,8 @@ public class Tile : MonoBehaviour {
 					}
 				}
 				// Up to 100 tries, so blocked surroundings cannot loop forever.
-				babyItSelf++;
-				if(babyItSelf > 100)
+				babyTries++;
+				if(babyTries > 100)
 					break;
 			}
 			
