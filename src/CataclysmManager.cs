@@ -61,7 +61,6 @@ public class CataclysmManager : MonoBehaviour {
 					int originY = (int)tor.transform.localPosition.y;
 
 					tor.gameObject.transform.localPosition = new Vector3(tor.posX,tor.posY,0);
-					cataclysmList[i] = tor;
 					Transform newTornado = (Transform)Instantiate(Tornade, new Vector3(originX, originY, 0), Tornade.localRotation);
 					newTornado.name = "TempTornado";
 					newTornado.tag = "tempTornado";
@@ -82,10 +81,9 @@ public class CataclysmManager : MonoBehaviour {
 						FissureCataclysm fissure = (FissureCataclysm)cataclysmList[i];
 						Transform s = (Transform)Instantiate(cataclysmList[i].nextStep, new Vector3(fissure.posX,fissure.posY,0),Quaternion.identity);
 						cataclysmList[i].destroyThis();
-						FissureSpawned fissureSpawn = s.GetComponent<FissureSpawned>();
 						// The new entry has spawnNextStep false, so the RemoveAll below keeps it
 						// and drops only the expired tornadoes.
-						cataclysmList[i] = fissureSpawn.GetComponent<Cataclysm>();
+						cataclysmList[i] = s.GetComponent<Cataclysm>();
 						GameObject tileWalkable = GameObject.Find(fissure.posX+"x"+fissure.posY);
 						tileWalkable.GetComponent<Tile>().isWalkable = false;
 					}
@@ -161,7 +159,7 @@ public class CataclysmManager : MonoBehaviour {
 		a.GetComponent<Cataclysm>().setPosY(y);
 
 		// The prefab must carry a FissureCataclysm, or a null is added and the turn loop fails.
-		cataclysmList.Add((Cataclysm)a.GetComponent<FissureCataclysm>());
+		cataclysmList.Add(a.GetComponent<FissureCataclysm>());
 	}
 
 	public void addTornade(int x, int y)
@@ -170,6 +168,6 @@ public class CataclysmManager : MonoBehaviour {
 		a.GetComponent<Cataclysm>().setPosX(x);
 		a.GetComponent<Cataclysm>().setPosY(y);
 
-		cataclysmList.Add((Cataclysm)a.GetComponent<TornadeCataclysm>());
+		cataclysmList.Add(a.GetComponent<TornadeCataclysm>());
 	}
 }
