@@ -16,8 +16,8 @@ public class SoundMood : MonoBehaviour {
 		
 		if (time > repeat) {
 			time = 0;
-			AudioSource[] asUs = gameObject.GetComponents<AudioSource> ();
-			asUs[1].Play();
+			AudioSource[] sources = gameObject.GetComponents<AudioSource> ();
+			sources[1].Play();
 		}
 	}
 }
