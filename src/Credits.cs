@@ -20,8 +20,7 @@ public class Credits : MonoBehaviour {
 	}
 	
 	void OnMouseDown () {
-		// IsOpening is never set to true in the code shown, so a click during the slide starts a
-		// new tween.
+		// IsOpening is never set to true, so a click during the slide starts a new tween.
 		if(IsOpen && !IsOpening)
 		{
 			Hashtable ht = iTween.Hash("x", -20f, "easetype", "easeInOutBack", "time", 0.5f,"oncomplete","testFinish","oncompletetarget",gameObject);
