@@ -20,11 +20,10 @@ public class TileCreationManager : MonoBehaviour
 				// Tiles become siblings of this object, not its children.
 				instance.transform.parent = this.gameObject.transform.parent;
 				instance.name = x+"x"+y;
-				int randomization;
 				// Range with int arguments excludes the upper bound, so this yields 0 to 4, one
 				// value per case below; widening it would leave new levels with the prefab's
 				// colour.
-				randomization = UnityEngine.Random.Range(0,5);
+				int randomization = UnityEngine.Random.Range(0,5);
 				instance.GetComponent<Tile>().DangerosityLevel = randomization;
 				switch(randomization)
 				{
